@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public enum alignY2
+{
+	top,
+	center,
+	bottom
+}

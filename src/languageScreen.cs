@@ -1,0 +1,93 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+[Serializable]
+public partial class languageScreen : MonoBehaviour
+{
+	private Animation btn_anim;
+
+	private GUITexture DAbtn;
+
+	private GUITexture DEbtn;
+
+	private GUITexture ENbtn;
+
+	private GUITexture ESbtn;
+
+	private GUITexture FRbtn;
+
+	private Butler butler;
+
+	private bool selectable;
+
+	private bool firstRun;
+
+	public virtual IEnumerator Start()
+	{
+		if (!UnityEngine.PlayerPrefs.HasKey("locale"))
+			firstRun = true;
+		DAbtn = transform.Find("DAbtn").transform.guiTexture;
+		DEbtn = transform.Find("DEbtn").transform.guiTexture;
+		ENbtn = transform.Find("ENbtn").transform.guiTexture;
+		ESbtn = transform.Find("ESbtn").transform.guiTexture;
+		FRbtn = transform.Find("FRbtn").transform.guiTexture;
+		butler = ((Butler)GameObject.FindGameObjectWithTag("Butler").GetComponent(typeof(Butler)));
+		yield return new WaitForSeconds((float)Butler.Duration);
+		selectable = true;
+	}
+
+	public virtual void Update()
+	{
+		if (selectable && Input.GetMouseButtonUp(0))
+			if (DAbtn.HitTest(Input.mousePosition))
+				StartCoroutine(Do("DAbtn"));
+			else
+				if (DEbtn.HitTest(Input.mousePosition))
+					StartCoroutine(Do("DEbtn"));
+				else
+					if (ENbtn.HitTest(Input.mousePosition))
+						StartCoroutine(Do(""));
+					else
+						if (ESbtn.HitTest(Input.mousePosition))
+							StartCoroutine(Do(""));
+						else
+							if (FRbtn.HitTest(Input.mousePosition))
+								StartCoroutine(Do(""));
+	}
+
+	public virtual IEnumerator Do(string action)
+	{
+		selectable = false;
+		btn_anim = ((Animation)transform.Find(action).animation);
+		btn_anim.Play();
+		yield return new WaitForSeconds(0.4f);
+		string selected = action;
+		if (selected == "DAbtn")
+			LocaleSet.toDA();
+		else
+		{
+			if (selected == "DEbtn")
+				LocaleSet.toDE();
+			else
+			{
+				if (selected == "ENbtn")
+					LocaleSet.toEN();
+				else
+				{
+					if (selected == "ESbtn")
+						LocaleSet.toES();
+					else
+					{
+						if (selected == "FRbtn")
+							LocaleSet.toFR();
+					}
+				}
+			}
+		}
+		if (firstRun)
+			butler.StartCoroutine(butler.LoadScene("level" + UnityEngine.PlayerPrefs.GetInt("max_level"), false));
+		else
+			butler.StartCoroutine(butler.LoadScene("main", false));
+	}
+}
