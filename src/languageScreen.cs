@@ -47,13 +47,13 @@ public partial class languageScreen : MonoBehaviour
 					StartCoroutine(Do("DEbtn"));
 				else
 					if (ENbtn.HitTest(Input.mousePosition))
-						StartCoroutine(Do(""));
+						StartCoroutine(Do("ENbtn"));
 					else
 						if (ESbtn.HitTest(Input.mousePosition))
-							StartCoroutine(Do(""));
+							StartCoroutine(Do("ESbtn"));
 						else
 							if (FRbtn.HitTest(Input.mousePosition))
-								StartCoroutine(Do(""));
+								StartCoroutine(Do("FRbtn"));
 	}
 
 	public virtual IEnumerator Do(string action)

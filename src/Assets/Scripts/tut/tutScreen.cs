@@ -39,7 +39,7 @@ public class tutScreen : MonoBehaviour
     {
 
         if (selectable && (Input.GetMouseButtonUp(0)) && (acceptbtn.HitTest(Input.mousePosition) == true))
-            StartCoroutine_Auto(Do(""));
+            StartCoroutine_Auto(Do("acceptbtn"));
     }
 
     public virtual IEnumerator Do(string action)
