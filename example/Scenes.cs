@@ -220,11 +220,11 @@ public static class Scenes
 
 		Box("ground", root, 0, -0.5f, 0, 54, 1, 18, false);
 		O("arrow", Box("d_Goal", root, 0, 1, 0, 3, 2, 3, true, typeof(d_Goal)), 0, 2, 0);
-		Box("d_Sheep", root, 0, 1, 6, 1, 1, 1, true, typeof(d_Sheep)).Tagged("Sheep");
-		Box("d_Sheep", root, 0, 1, -6, 1, 1, 1, true, typeof(d_Sheep)).Tagged("Sheep").C<d_Sheep>().isBlack = true;
-		Box("d_Heart", root, -6, 1, 6, 1, 1, 1, true, typeof(d_Heart));
-		Box("d_Star", root, -6, 1, -6, 1, 1, 1, true, typeof(d_Star)).Tagged("Star");
-		Box("d_Spikey", root, -12, 1, 6, 1, 1, 1, true, typeof(d_Spikey));
+		Box("d_Sheep", root, 0, 1, 6, 2, 2, 2, true, typeof(d_Sheep)).Tagged("Sheep");
+		Box("d_Sheep", root, 0, 1, -6, 2, 2, 2, true, typeof(d_Sheep)).Tagged("Sheep").C<d_Sheep>().isBlack = true;
+		Box("d_Heart", root, -6, 1, 6, 2, 2, 2, true, typeof(d_Heart));
+		Box("d_Star", root, -6, 1, -6, 2, 2, 2, true, typeof(d_Star)).Tagged("Star");
+		Box("d_Spikey", root, -12, 1, 6, 2, 2, 2, true, typeof(d_Spikey));
 		Box("d_Trap", root, -12, 0.5f, -6, 2, 1, 2, true, typeof(d_Trap), typeof(Animation));
 		Box("d_Cloud", root, -18, 1.5f, 6, 2, 1, 2, true, typeof(d_Cloud), typeof(Animation));
 		GameObject chicken = Box("d_Chicken", root, -18, 1, -8, 4, 2, 4, true, typeof(d_Chicken));
@@ -240,7 +240,8 @@ public static class Scenes
 		Box("d_Jump", root, 6, 0.5f, 6, 2, 1, 2, true, typeof(d_Jump), typeof(Animation)).C<d_Jump>().rebound = 12;
 		Box("d_Bush", root, 6, 1, -6, 2, 2, 2, true, typeof(d_Bush), typeof(Animation));
 		Box("d_Tree", root, 12, 1, 6, 2, 2, 2, true, typeof(d_Tree), typeof(Animation));
-		GameObject cannon = O("cannon", root, 12, 1.5f, -13, typeof(tr_Cannon)).Tagged("Triggered");
+		GameObject cannon = O("cannon", root, 12, 3.6f, -27, typeof(tr_Cannon)).Tagged("Triggered");
+		cannon.C<tr_Cannon>().power = 2;
 		O("cannon", cannon, 0, 0, 0, typeof(Animation));
 		O("exitPoint", cannon, 0, 0, 1);
 		Box("d_Switch", root, 12, 0.5f, -6, 2, 1, 2, true, typeof(d_Switch), typeof(Animation)).C<d_Switch>().target = cannon.transform;
