@@ -26,6 +26,7 @@ public static class Game
 			if (prefs[i + 1] is int n) PlayerPrefs.SetInt((string)prefs[i], n);
 			else PlayerPrefs.SetString((string)prefs[i], (string)prefs[i + 1]);
 		Runner.quit = false;
+		Butler.goTick = false;
 		Runner.errors.Clear();
 		Application.platform = RuntimePlatform.Android;
 		output = new StringWriter();
