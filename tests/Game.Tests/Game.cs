@@ -28,7 +28,6 @@ public static class Game
 		Runner.quit = false;
 		Butler.goTick = false;
 		Runner.errors.Clear();
-		Application.platform = RuntimePlatform.Android;
 		output = new StringWriter();
 		Console.SetOut(output);
 		Application.LoadLevel(scene);
