@@ -243,14 +243,14 @@ namespace UnityEngine
 		}
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 
-		public void Invoke(string methodName, float time) { Runner.invokes.Add(Tuple.Create(this, methodName, Time.time + time)); }
+		public void Invoke(string methodName, float time) { Runner.invokes.Add(Tuple.Create(this, methodName, Time.now + time)); }
 	}
 
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator body;
-		internal float wakeAt;
+		internal double wakeAt;
 		internal int frame;
 	}
 

@@ -105,7 +105,7 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-		private static HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
+		private static List<Tuple<Collider, Collider>> touching = new List<Tuple<Collider, Collider>>();
 		private static HashSet<Tuple<Collider, Collider>> contacts = new HashSet<Tuple<Collider, Collider>>();
 
 		internal static IEnumerable<Collider> Colliders() { return Runner.Live().SelectMany(go => go.components.OfType<Collider>()).Where(c => c.enabled); }
@@ -158,12 +158,11 @@ namespace UnityEngine
 			}
 			contacts = met;
 
-			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>(
-				from mover in Colliders().Where(c => c.solid && (c is CharacterController || c.rigidbody))
+			List<Tuple<Collider, Collider>> now = (from mover in Colliders().Where(c => c.solid && (c is CharacterController || c.rigidbody))
 				from trigger in Colliders().Where(c => c.isTrigger && c.gameObject != mover.gameObject)
 				where mover.bounds.Intersects(trigger.bounds)
-				select Tuple.Create(mover, trigger));
-			foreach (var pair in now.ToList())
+				select Tuple.Create(mover, trigger)).ToList();
+			foreach (var pair in now)
 				Both(pair, touching.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter");
 			foreach (var pair in touching.Where(p => !now.Contains(p) && p.Item1.solid && p.Item2.enabled && p.Item2.gameObject.live).ToList())
 				Both(pair, "OnTriggerExit");

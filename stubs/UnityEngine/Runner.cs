@@ -17,7 +17,7 @@ namespace UnityEngine
 		public static List<Exception> errors = new List<Exception>();
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
-		internal static List<Tuple<MonoBehaviour, string, float>> invokes = new List<Tuple<MonoBehaviour, string, float>>();
+		internal static List<Tuple<MonoBehaviour, string, double>> invokes = new List<Tuple<MonoBehaviour, string, double>>();
 		internal static string pendingLevel;
 		internal static int frameCount;
 		private static Dictionary<Tuple<Type, string>, MethodInfo> methods = new Dictionary<Tuple<Type, string>, MethodInfo>();
@@ -47,7 +47,7 @@ namespace UnityEngine
 		{
 			if (pendingLevel != null) Load();
 			frameCount++;
-			Time.time += Time.deltaTime;
+			Time.now += 1.0 / 30;
 			foreach (MonoBehaviour b in Behaviours().Where(b => !b.started))
 			{
 				b.started = true;
@@ -57,8 +57,8 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Behaviours().Where(b => b.started))
 				if (b.gameObject.live && b.enabled) Call(b, "Update", null, false);
 			foreach (Coroutine c in coroutines.ToList())
-				if (c.frame < frameCount && Time.time >= c.wakeAt - 1e-4f && coroutines.Contains(c)) Step(c);
-			foreach (var i in invokes.Where(i => Time.time >= i.Item3 - 1e-4f).ToList())
+				if (c.frame < frameCount && Time.now >= c.wakeAt - 1e-4 && coroutines.Contains(c)) Step(c);
+			foreach (var i in invokes.Where(i => Time.now >= i.Item3 - 1e-4).ToList())
 			{
 				invokes.Remove(i);
 				if (i.Item1) Call(i.Item1, i.Item2, null, false);
@@ -106,7 +106,7 @@ namespace UnityEngine
 				return;
 			}
 			WaitForSeconds wait = c.body.Current as WaitForSeconds;
-			c.wakeAt = wait == null ? 0f : Time.time + wait.seconds;
+			c.wakeAt = wait == null ? 0 : Time.now + wait.seconds;
 			c.frame = frameCount;
 			if (!coroutines.Contains(c)) coroutines.Add(c);
 		}
@@ -145,7 +145,8 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get { return 1f / 30f; } }
-		public static float time { get; internal set; }
+		internal static double now;
+		public static float time { get { return (float)now; } }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }

@@ -116,7 +116,7 @@ public class MenuTests
 		Assert.Equal("mrk1", Target);
 		Do("wait 5");
 		Assert.Equal("mrk2", Target);
-		Do("wait 96");
+		Do("wait 90");
 		Assert.Equal("mrk17", Target);
 		Do("wait 7");
 		Assert.Equal("main", Application.loadedLevelName);
