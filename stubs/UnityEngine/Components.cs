@@ -12,7 +12,6 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public float volume = 1f;
-		public AudioClip clip;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
@@ -30,7 +29,6 @@ namespace UnityEngine
 	{
 		private List<AnimationState> states = new List<AnimationState> { new AnimationState { name = "default" } };
 		public bool isPlaying { get; private set; }
-		public string clip { get; private set; }
 
 		internal override void Attach(GameObject go)
 		{
@@ -43,7 +41,6 @@ namespace UnityEngine
 		public void CrossFade(string animation, float fadeLength)
 		{
 			if (!states.Any(s => s.name == animation)) states.Add(new AnimationState { name = animation });
-			clip = animation;
 			isPlaying = true;
 		}
 		public void Rewind() { }

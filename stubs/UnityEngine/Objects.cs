@@ -170,9 +170,7 @@ namespace UnityEngine
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
 
-		public void SendMessage(string methodName) { Runner.Send(this, methodName, null, false); }
 		public void SendMessage(string methodName, SendMessageOptions options) { Runner.Send(this, methodName, null, false); }
-		public void SendMessage(string methodName, object value) { Runner.Send(this, methodName, value, true); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { Runner.Send(this, methodName, value, true); }
 		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
 		{
@@ -215,7 +213,6 @@ namespace UnityEngine
 			return gameObject.Tree().Where(go => go.isActive).SelectMany(go => go.components).Where(type.IsInstanceOfType).ToArray();
 		}
 
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
 	}
 
 	public class Behaviour : Component
@@ -254,7 +251,7 @@ namespace UnityEngine
 		internal int frame;
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal List<Transform> children = new List<Transform>();
 		private Transform parentTransform;
@@ -302,6 +299,5 @@ namespace UnityEngine
 		public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
 		public void Translate(Vector3 translation, Space relativeTo) { position += relativeTo == Space.World ? translation : rotation * translation; }
 		public void LookAt(Transform target) { rotation = Quaternion.LookRotation(target.position - position); }
-		public IEnumerator GetEnumerator() { return children.GetEnumerator(); }
 	}
 }
