@@ -65,6 +65,9 @@ public class CharacterMotor : MonoBehaviour
 	{
 		if ( GameControl.isPaused )
 			return;
+		// a level object (tr_Portal) stops the doggie by zeroing the velocity applied
+		if ( velocity == Vector3.zero )
+			movement.velocity = Vector3.zero;
 		velocity = movement.velocity;
 		Vector3 desired = canControl ? inputMoveDirection * movement.maxForwardSpeed : Vector3.zero;
 		Vector3 change = new Vector3( desired.x - velocity.x, 0, desired.z - velocity.z );
