@@ -71,10 +71,10 @@ public class MenuTests
 		Do("wait 2", "click ui_share0", "wait 3");
 		Assert.Equal("mrk4", Target);
 		int now = (int)DateTime.Now.Subtract(new DateTime(1970, 1, 1)).TotalSeconds;
-		Start("main", "max_level", 2, "coins", 0, "locale", "EN", "rate", 1, "like", 1, "share", 1, "datum", now + 3);
+		Start("main", "max_level", 2, "coins", 0, "locale", "EN", "rate", 1, "like", 1, "share", 1, "datum", now + 5);
 		Assert.Equal("mrk4", Target);
 		Assert.Contains("0m ", Text("txt_ticker"));
-		Do("wait 3");
+		Do("wait 4");
 		Assert.Equal(2, PlayerPrefs.GetInt("coins"));
 		Assert.Equal("mrk2", Target);
 	}

@@ -10,11 +10,11 @@ public class ShopTests
 {
 	private static readonly object[] outOfHearts = { "max_level", 2, "coins", 0, "rate", 1, "like", 1, "share", 1, "locale", "EN" };
 
-	private static string Coupon(string code)
+	private static void Coupon(string code, string answer)
 	{
 		Start("main", outOfHearts);
 		Do("wait 2", "click ui_coupon", "wait 2.5", "type " + code, "wait 1");
-		return Text("txt_output");
+		Assert.Equal(Butler.FormatString(LocaleSet.dir[answer], 20), Text("txt_output"));
 	}
 
 	[Fact]
@@ -29,16 +29,16 @@ public class ShopTests
 		try
 		{
 			server.Issue("DOG123");
-			Assert.Equal(Butler.FormatString(LocaleSet.dir["main_code_success"], 20), Coupon("DOG123"));
+			Coupon("DOG123", "main_code_success");
 			Assert.Equal(1, PlayerPrefs.GetInt("free"));
 			Assert.Equal(3, PlayerPrefs.GetInt("coins"));
 			Assert.Null(GameObject.Find("btn_coupon"));
-			Assert.Equal(Butler.FormatString(LocaleSet.dir["main_code_fail"], 20), Coupon("DOG123"));
-			Assert.Equal(Butler.FormatString(LocaleSet.dir["main_code_fail"], 20), Coupon("CAT456"));
+			Coupon("DOG123", "main_code_fail");
+			Coupon("CAT456", "main_code_fail");
 			Assert.Equal(0, PlayerPrefs.GetInt("coins"));
-			Assert.Equal(Butler.FormatString(LocaleSet.dir["main_code_short"], 20), Coupon("DOG"));
+			Coupon("DOG", "main_code_short");
 			server.Stop();
-			Assert.Equal(Butler.FormatString(LocaleSet.dir["main_code_error"], 20), Coupon("DOG123"));
+			Coupon("DOG123", "main_code_error");
 		}
 		finally
 		{
