@@ -132,6 +132,7 @@ namespace UnityEngine
 		{
 			float dt = Time.deltaTime;
 			HashSet<Tuple<Collider, Collider>> met = new HashSet<Tuple<Collider, Collider>>();
+			List<Collider> all = Colliders().ToList();
 			foreach (Rigidbody body in Runner.Live().SelectMany(go => go.components.OfType<Rigidbody>()).Where(b => !b.isKinematic).ToList())
 			{
 				if (body.useGravity) body.velocity += gravity * dt;
@@ -139,7 +140,7 @@ namespace UnityEngine
 				body.angularVelocity *= Mathf.Max(0f, 1f - body.angularDrag * dt);
 				Vector3 move = body.velocity * dt;
 				List<Tuple<Collider, Collider>> hits = (from own in body.gameObject.components.OfType<Collider>().Where(c => c.solid)
-					from other in Colliders().Where(c => c.solid && c.gameObject != body.gameObject)
+					from other in all.Where(c => c.solid && c.gameObject != body.gameObject)
 					where new Bounds(own.bounds.center + move, own.bounds.extents * 2f).Intersects(other.bounds)
 					select Tuple.Create(own, other)).ToList();
 				if (hits.Count == 0)
@@ -158,8 +159,10 @@ namespace UnityEngine
 			}
 			contacts = met;
 
-			List<Tuple<Collider, Collider>> now = (from mover in Colliders().Where(c => c.solid && (c is CharacterController || c.rigidbody))
-				from trigger in Colliders().Where(c => c.isTrigger && c.gameObject != mover.gameObject)
+			all = Colliders().ToList();
+			List<Collider> triggers = all.Where(c => c.isTrigger).ToList();
+			List<Tuple<Collider, Collider>> now = (from mover in all.Where(c => c.solid && (c is CharacterController || c.rigidbody))
+				from trigger in triggers.Where(c => c.gameObject != mover.gameObject)
 				where mover.bounds.Intersects(trigger.bounds)
 				select Tuple.Create(mover, trigger)).ToList();
 			foreach (var pair in now)
