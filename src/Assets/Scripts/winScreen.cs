@@ -59,7 +59,7 @@ public class winScreen : UnityEngine.MonoBehaviour
         this.replaybtn.gameObject.animation.Play();
         this.playbtn.gameObject.animation.Play();
         UnityEngine.PlayerPrefs.SetInt("coins", GameScreen.heart_down);
-        UnityEngine.PlayerPrefs.SetString(("level") + ((levelnum - 1).ToString()), score);
+        if (oldscore == null || score.Length >= oldscore.Length) UnityEngine.PlayerPrefs.SetString(("level") + ((levelnum - 1).ToString()), score);
         UnityEngine.PlayerPrefs.Save();
         selectable = true;
     }
