@@ -312,6 +312,7 @@ public class MainUI : UnityEngine.MonoBehaviour
 			{
 				coins = coins + 2;
 				UnityEngine.PlayerPrefs.SetInt("coins", coins);
+				UnityEngine.PlayerPrefs.DeleteKey("datum");
 				UnityEngine.PlayerPrefs.Save();
 				GameControl.camScript.Goto(mrk2);
 				tick = false;
