@@ -28,6 +28,7 @@ public class d_Chicken : MonoBehaviour {
 	}
 	
 	virtual public void DoggieEnter(bool grounded) {
+		StopAllCoroutines();
 		intruder = true;
 		GameControl.deejay["AttackChicken"].Play();
 		myAnimation.CrossFade("aim", 0.2f);

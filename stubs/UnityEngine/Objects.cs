@@ -239,6 +239,8 @@ namespace UnityEngine
 			return c;
 		}
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
+		public void StopCoroutine(Coroutine routine) { Runner.coroutines.Remove(routine); }
+		public void StopAllCoroutines() { Runner.coroutines.RemoveAll(c => c.owner == this); }
 
 		public void Invoke(string methodName, float time) { Runner.invokes.Add(Tuple.Create(this, methodName, Time.now + time)); }
 	}

@@ -60,6 +60,16 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void AChickenLeftAndEnteredAgainTakesItsFullAimBeforeItFires()
+	{
+		Start("level10");
+		Do("stick 0 40 3", "stick -40 0 1", "stick 40 0 0.4", "stick -40 0 0.4", "wait 1");
+		Assert.Equal(3, GameScreen.heart_down);
+		Do("wait 1");
+		Assert.Equal(2, GameScreen.heart_down);
+	}
+
+	[Fact]
 	public void TheLastHeartLostEndsInTheLoseScreen()
 	{
 		Start("level10", "max_level", 10, "coins", 1);
