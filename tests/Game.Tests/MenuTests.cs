@@ -76,6 +76,7 @@ public class MenuTests
 		Assert.Contains("0m ", Text("txt_ticker"));
 		Do("wait 4");
 		Assert.Equal(2, PlayerPrefs.GetInt("coins"));
+		Assert.False(PlayerPrefs.HasKey("datum"));
 		Assert.Equal("mrk2", Target);
 	}
 
@@ -104,7 +105,7 @@ public class MenuTests
 		Assert.Equal("level10", Application.loadedLevelName);
 		WinLevel10(false);
 		Assert.True(GameObject.Find("starsneg"));
-		Assert.Equal("AB", PlayerPrefs.GetString("level10"));
+		Assert.Equal("ABC", PlayerPrefs.GetString("level10"));
 		Do("click homebtn", "wait 2");
 		Assert.Equal("main", Application.loadedLevelName);
 	}
