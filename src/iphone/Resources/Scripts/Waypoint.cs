@@ -100,6 +100,7 @@ public class Waypoint : MonoBehaviour {
 		}
 		else {
 			isEnabled=true;
+			StopAllCoroutines();
 			StartCoroutine(DoUpdate());
 		}
 	}

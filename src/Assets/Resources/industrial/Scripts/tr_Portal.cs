@@ -19,6 +19,7 @@ public class tr_Portal : MonoBehaviour {
 	bool embed;
 	bool toggled;
 	GameObject resetItem;
+	Coroutine updating;
 
 	// Use this for initialization
 	public virtual void Start () {
@@ -32,7 +33,7 @@ public class tr_Portal : MonoBehaviour {
 		
 		initEnabled = isEnabled;
 		if (isEnabled)
-			StartCoroutine(DoUpdate());
+			updating = StartCoroutine(DoUpdate());
 	
 	}
 	
@@ -71,8 +72,9 @@ public class tr_Portal : MonoBehaviour {
 			resetItem.BroadcastMessage("Reset", false, SendMessageOptions.DontRequireReceiver);
 		}
 		
+		if (updating != null) StopCoroutine(updating);
 		if (isEnabled) 
-			StartCoroutine(DoUpdate());
+			updating = StartCoroutine(DoUpdate());
 	}
 	
 	public virtual IEnumerator Teleport (Collider other) {
@@ -152,7 +154,8 @@ public class tr_Portal : MonoBehaviour {
 				isEnabled = false;
 		} else {
 			isEnabled = true;
-			StartCoroutine(DoUpdate());
+			if (updating != null) StopCoroutine(updating);
+			updating = StartCoroutine(DoUpdate());
 		}
 	}
 	

@@ -41,6 +41,7 @@ public class tr_Rainbow : MonoBehaviour {
 				isEnabled = false;
 		} else {
 			isEnabled = true;
+			StopAllCoroutines();
 			StartCoroutine(DoUpdate());
 		}
 	}
@@ -48,6 +49,7 @@ public class tr_Rainbow : MonoBehaviour {
 	public virtual void Reset (bool trigger) {
 		myTransform.rotation = (Quaternion)initRotation;
 		if(trigger) isEnabled = initEnabled;
+		StopAllCoroutines();
 		if (isEnabled) 
 			StartCoroutine(DoUpdate());
 	}
