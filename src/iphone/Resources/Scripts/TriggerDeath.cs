@@ -61,7 +61,7 @@ yield return null;
 if (doggie.currentCollider) {
 doggie.currentCollider.SendMessage("DoggieExit", false, SendMessageOptions.DontRequireReceiver);
 }
-yield return typeof(WaitForEndOfFrame);
+yield return new WaitForEndOfFrame();
 i=0;
 while (i<GameControl.crates.length) {
 tr = (Transform) GameControl.crates[i];

@@ -64,7 +64,7 @@ public class d_Brick : MonoBehaviour
             {
                 if (!(myTransform.position.y >= ypos)) rigidbody.AddForce(Vector3.up * Physics.gravity.magnitude * 1.5f);
                 if (myTransform.rotation != initRot) myTransform.rotation = Quaternion.Slerp(myTransform.rotation, initRot, Time.deltaTime * 6);
-                yield return typeof(WaitForFixedUpdate);
+                yield return new WaitForFixedUpdate();
             }
         }
     }
