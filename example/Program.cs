@@ -31,7 +31,7 @@ public static class Host
 			if (p == null) Console.WriteLine("no " + w[1] + " on screen");
 			else Touches(new[] { new Touch(0, p.Value, TouchPhase.Began) }, new[] { new Touch(0, p.Value, TouchPhase.Ended) });
 		}
-		else if (verb == "stick" && (w.Length == 4 || w.Length == 5 && w[4] == "jump"))
+		else if (verb == "stick" && (w.Length == 4 || w.Length == 5 && w[4] == "jump") && w.Skip(1).Take(3).All(n => float.TryParse(n, out _)))
 		{
 			Vector2 stick = new Vector2(Screen.width * 0.25f, Screen.height * 0.3f), jump = new Vector2(Screen.width * 0.75f, Screen.height * 0.3f);
 			Vector2 held = stick + new Vector2(float.Parse(w[1]), float.Parse(w[2]));
@@ -55,7 +55,7 @@ public static class Host
 			if (!TouchScreenKeyboard.Type(line.Trim().Substring(5))) Console.WriteLine("no keyboard is open");
 			Runner.Frame();
 		}
-		else if (verb == "wait" && w.Length == 2) Runner.Run(float.Parse(w[1]));
+		else if (verb == "wait" && w.Length == 2 && float.TryParse(w[1], out float seconds)) Runner.Run(seconds);
 		else if (verb == "show") Show();
 		else if (verb != "") Console.WriteLine("? click NAME, stick DX DY SECONDS [jump], key escape, type TEXT, wait SECONDS, show");
 		if (Application.loadedLevelName != scene) Console.WriteLine("scene " + Application.loadedLevelName);
