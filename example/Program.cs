@@ -31,11 +31,12 @@ public static class Host
 			if (p == null) Console.WriteLine("no " + w[1] + " on screen");
 			else Touches(new[] { new Touch(0, p.Value, TouchPhase.Began) }, new[] { new Touch(0, p.Value, TouchPhase.Ended) });
 		}
-		else if (verb == "stick" && (w.Length == 4 || w.Length == 5 && w[4] == "jump") && w.Skip(1).Take(3).All(n => float.TryParse(n, out _)))
+		else if (verb == "stick" && (w.Length == 4 || w.Length == 5 && w[4] == "jump")
+			&& float.TryParse(w[1], out float dx) && float.TryParse(w[2], out float dy) && float.TryParse(w[3], out float duration))
 		{
 			Vector2 stick = new Vector2(Screen.width * 0.25f, Screen.height * 0.3f), jump = new Vector2(Screen.width * 0.75f, Screen.height * 0.3f);
-			Vector2 held = stick + new Vector2(float.Parse(w[1]), float.Parse(w[2]));
-			int frames = (int)Math.Round(float.Parse(w[3]) / Time.deltaTime);
+			Vector2 held = stick + new Vector2(dx, dy);
+			int frames = (int)Math.Round(duration / Time.deltaTime);
 			Touch[][] steps = new Touch[frames + 2][];
 			for (int i = 0; i < steps.Length; i++)
 			{
