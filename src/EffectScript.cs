@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine;
 
 [Serializable]
-public partial class EffectScript : MonoBehaviour
+public class EffectScript : MonoBehaviour
 {
 	private GameControl gameControl;
 

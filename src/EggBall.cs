@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public partial class EggBall : MonoBehaviour
+public class EggBall : MonoBehaviour
 {
 	private GameControl gameControl;
 

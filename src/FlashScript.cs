@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public partial class FlashScript : MonoBehaviour
+public class FlashScript : MonoBehaviour
 {
 	private Animation myAnimation;
 

@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine;
 
 [Serializable]
-public partial class GameScreen : MonoBehaviour
+public class GameScreen : MonoBehaviour
 {
 	public static int star_max;
 

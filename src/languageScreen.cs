@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine;
 
 [Serializable]
-public partial class languageScreen : MonoBehaviour
+public class languageScreen : MonoBehaviour
 {
 	private Animation btn_anim;
 
