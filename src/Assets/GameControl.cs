@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 using Array = UnityScript.Lang.Array;
@@ -125,19 +124,19 @@ public class GameControl : MonoBehaviour
 		isPaused = true;
 		stickDown = false;
 		loadedLevel = Application.loadedLevel - 2;
-		if ((bool)GameObject.FindGameObjectWithTag("WaterPlane"))
+		if (GameObject.FindGameObjectWithTag("WaterPlane"))
 		{
 			waterPlane = GameObject.FindGameObjectWithTag("WaterPlane").transform.position.y;
 		}
-		if ((bool)GameObject.FindGameObjectWithTag("GameScreen"))
+		if (GameObject.FindGameObjectWithTag("GameScreen"))
 		{
 			gameScreen = (GameScreen)GameObject.FindGameObjectWithTag("GameScreen").GetComponent(typeof(GameScreen));
 		}
-		if ((bool)GameObject.FindGameObjectWithTag("HUD"))
+		if (GameObject.FindGameObjectWithTag("HUD"))
 		{
 			hud = GameObject.FindGameObjectWithTag("HUD").transform;
 		}
-		if ((bool)GameObject.FindGameObjectWithTag("Player"))
+		if (GameObject.FindGameObjectWithTag("Player"))
 		{
 			player = GameObject.FindGameObjectWithTag("Player");
 			playerTransform = player.transform;
@@ -149,56 +148,54 @@ public class GameControl : MonoBehaviour
 		camTransform = cam.transform;
 		camScript = (SmoothFollow)cam.GetComponent(typeof(SmoothFollow));
 		sunLight = (Light)GameObject.FindGameObjectWithTag("Light").GetComponent(typeof(Light));
-		if ((bool)sunLight)
+		if (sunLight)
 		{
 			sunLight.renderMode = LightRenderMode.ForceVertex;
 		}
 		if (cannonBall != null)
 		{
-			cannonBall = (CannonBall)((Component)(CannonBall)UnityEngine.Object.Instantiate(cannonBall, new Vector3(0f, 100f, 0f), Quaternion.identity)).GetComponent(typeof(CannonBall));
-			((Component)cannonBall).gameObject.transform.parent = base.transform;
+			cannonBall = (CannonBall)((CannonBall)UnityEngine.Object.Instantiate(cannonBall, new Vector3(0f, 100f, 0f), Quaternion.identity)).GetComponent(typeof(CannonBall));
+			cannonBall.gameObject.transform.parent = transform;
 		}
 		if (eggBall != null)
 		{
-			eggBall = (EggBall)((Component)(EggBall)UnityEngine.Object.Instantiate(eggBall, new Vector3(0f, 200f, 0f), Quaternion.identity)).GetComponent(typeof(EggBall));
-			((Component)eggBall).gameObject.transform.parent = base.transform;
+			eggBall = (EggBall)((EggBall)UnityEngine.Object.Instantiate(eggBall, new Vector3(0f, 200f, 0f), Quaternion.identity)).GetComponent(typeof(EggBall));
+			eggBall.gameObject.transform.parent = transform;
 		}
 		if (flash != null)
 		{
-			flash = (FlashScript)((Component)(FlashScript)UnityEngine.Object.Instantiate(flash, new Vector3(0f, 300f, 0f), Quaternion.identity)).GetComponent(typeof(FlashScript));
-			((Component)flash).gameObject.transform.parent = base.transform;
+			flash = (FlashScript)((FlashScript)UnityEngine.Object.Instantiate(flash, new Vector3(0f, 300f, 0f), Quaternion.identity)).GetComponent(typeof(FlashScript));
+			flash.gameObject.transform.parent = transform;
 		}
 		effect = new Dictionary<string, EffectScript>();
-		foreach (Transform transform in emitters)
+		foreach (Transform emitter in emitters)
 		{
-			effect[transform.name.ToString()] = (EffectScript)((Component)(Transform)UnityEngine.Object.Instantiate(transform, new Vector3(0f, 20f, 0f), Quaternion.identity)).GetComponent(typeof(EffectScript));
-			((Component)effect[transform.name.ToString()]).gameObject.transform.parent = base.transform;
+			effect[emitter.name] = (EffectScript)((Transform)UnityEngine.Object.Instantiate(emitter, new Vector3(0f, 20f, 0f), Quaternion.identity)).GetComponent(typeof(EffectScript));
+			effect[emitter.name].gameObject.transform.parent = transform;
 		}
 		emitters = null;
 		deejay = new Dictionary<string, AudioSource>();
-		foreach (Transform transform2 in sounds)
+		foreach (Transform sound in sounds)
 		{
-			deejay[transform2.name.ToString()] = (AudioSource)((Component)(Transform)UnityEngine.Object.Instantiate(transform2, new Vector3(0f, 20f, 0f), Quaternion.identity)).GetComponent(typeof(AudioSource));
-			((Component)deejay[transform2.name.ToString()]).gameObject.transform.parent = base.transform;
+			deejay[sound.name] = (AudioSource)((Transform)UnityEngine.Object.Instantiate(sound, new Vector3(0f, 20f, 0f), Quaternion.identity)).GetComponent(typeof(AudioSource));
+			deejay[sound.name].gameObject.transform.parent = transform;
 		}
 		sounds = null;
 		AudioSources = GetComponentsInChildren(typeof(AudioSource));
 		Animations = GetComponentsInChildren(typeof(Animation));
 		ParticleEmitters = GetComponentsInChildren(typeof(ParticleSystem));
 		RigidBodies = GetComponentsInChildren(typeof(Rigidbody));
-		track1 = ((Component)base.transform.Find("Batched")).audio;
-		track2 = ((Component)base.transform.Find("Camera")).audio;
+		track1 = transform.Find("Batched").audio;
+		track2 = transform.Find("Camera").audio;
 		if (PlayerPrefs.GetInt("music") == 1)
 		{
 			track1.Play();
 		}
 		if (PlayerPrefs.GetInt("sound") == 0)
 		{
-			int num2 = 0;
-			Component[] audioSources = AudioSources;
-			for (int k = audioSources.Length; num2 < k; num2++)
+			for (int i = 0; i < AudioSources.Length; i++)
 			{
-				((AudioSource)audioSources[num2]).volume = 0f;
+				((AudioSource)AudioSources[i]).volume = 0f;
 			}
 		}
 		crates = new Array();
@@ -222,10 +219,10 @@ public class GameControl : MonoBehaviour
 			if (loadedLevel >= PlayerPrefs.GetInt("max_level"))
 			{
 				PlayerPrefs.SetInt("max_level", loadedLevel + 1);
-				PlayerPrefs.SetString(RuntimeServices.op_Addition("level", loadedLevel.ToString()), "AB");
+				PlayerPrefs.SetString("level" + loadedLevel, "AB");
 				PlayerPrefs.Save();
 			}
-			butler.StartCoroutine_Auto(butler.LoadScene(RuntimeServices.op_Addition("level", (loadedLevel + 1).ToString()), true));
+			butler.StartCoroutine_Auto(butler.LoadScene("level" + (loadedLevel + 1), true));
 		}
 		else
 		{
@@ -250,32 +247,30 @@ public class GameControl : MonoBehaviour
 
 	public virtual void GameResume()
 	{
-		GameControl gameControl = this;
-		gameControl.AllResume();
+		AllResume();
 	}
 
 	public virtual void ScreenClear(Transform screen)
 	{
 		toggled = false;
-		UnityEngine.Object.Destroy(((Component)screen).gameObject);
+		UnityEngine.Object.Destroy(screen.gameObject);
 	}
 
 	public virtual void ScreenGrabber(Transform screen)
 	{
-		GameControl gameControl = this;
-		if ((bool)hud)
+		if (hud)
 		{
 			if (!(hud.position.x < 0f))
 			{
-				gameControl.AllPause();
+				AllPause();
 			}
 		}
 		else
 		{
-			gameControl.AllPause();
+			AllPause();
 		}
-		screenit = (Transform)UnityEngine.Object.Instantiate(screen, (Vector3)new Vector2(0f, 0f), Quaternion.identity);
-		if ((bool)hud)
+		screenit = (Transform)UnityEngine.Object.Instantiate(screen, Vector3.zero, Quaternion.identity);
+		if (hud)
 		{
 			screenit.parent = hud;
 		}
@@ -301,17 +296,11 @@ public class GameControl : MonoBehaviour
 		{
 			if (((Animation)animations[i]).isPlaying)
 			{
-				IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(((Animation)animations[i]));
+				IEnumerator enumerator = UnityRuntimeServices.GetEnumerator((Animation)animations[i]);
 				while (enumerator.MoveNext())
 				{
-					object current2 = enumerator.Current;
-					if (!(current2 is AnimationState))
-					{
-						current2 = RuntimeServices.Coerce(current2, typeof(AnimationState));
-					}
-					AnimationState animationState = (AnimationState)current2;
+					AnimationState animationState = (AnimationState)enumerator.Current;
 					animationState.speed = 0f;
-					UnityRuntimeServices.Update(enumerator, animationState);
 				}
 				resumeAnimations.push((Animation)animations[i]);
 			}
@@ -345,37 +334,19 @@ public class GameControl : MonoBehaviour
 		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(resumeSounds);
 		while (enumerator.MoveNext())
 		{
-			object current = enumerator.Current;
-			if (!(current is AudioSource))
-			{
-				current = RuntimeServices.Coerce(current, typeof(AudioSource));
-			}
-			AudioSource audioSource = (AudioSource)current;
+			AudioSource audioSource = (AudioSource)enumerator.Current;
 			audioSource.Play();
-			UnityRuntimeServices.Update(enumerator, audioSource);
 		}
 		resumeSounds = null;
 		IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(resumeAnimations);
 		while (enumerator2.MoveNext())
 		{
-			object current2 = enumerator2.Current;
-			if (!(current2 is Animation))
-			{
-				current2 = RuntimeServices.Coerce(current2, typeof(Animation));
-			}
-			Animation animation = (Animation)current2;
+			Animation animation = (Animation)enumerator2.Current;
 			IEnumerator enumerator3 = UnityRuntimeServices.GetEnumerator(animation);
-			UnityRuntimeServices.Update(enumerator2, animation);
 			while (enumerator3.MoveNext())
 			{
-				object current3 = enumerator3.Current;
-				if (!(current3 is AnimationState))
-				{
-					current3 = RuntimeServices.Coerce(current3, typeof(AnimationState));
-				}
-				AnimationState animationState = (AnimationState)current3;
+				AnimationState animationState = (AnimationState)enumerator3.Current;
 				animationState.speed = 1f;
-				UnityRuntimeServices.Update(enumerator3, animationState);
 			}
 		}
 		resumeAnimations = null;
@@ -383,18 +354,10 @@ public class GameControl : MonoBehaviour
 		IEnumerator enumerator4 = UnityRuntimeServices.GetEnumerator(resumePhysics);
 		while (enumerator4.MoveNext())
 		{
-			object current4 = enumerator4.Current;
-			if (!(current4 is Rigidbody))
-			{
-				current4 = RuntimeServices.Coerce(current4, typeof(Rigidbody));
-			}
-			Rigidbody rigidbody = (Rigidbody)current4;
+			Rigidbody rigidbody = (Rigidbody)enumerator4.Current;
 			rigidbody.isKinematic = false;
-			UnityRuntimeServices.Update(enumerator4, rigidbody);
 			rigidbody.velocity = (Vector3)resumeForces[j];
-			UnityRuntimeServices.Update(enumerator4, rigidbody);
 			rigidbody.WakeUp();
-			UnityRuntimeServices.Update(enumerator4, rigidbody);
 			j++;
 		}
 		resumePhysics = null;
@@ -402,14 +365,8 @@ public class GameControl : MonoBehaviour
 		IEnumerator enumerator5 = UnityRuntimeServices.GetEnumerator(resumeParticles);
 		while (enumerator5.MoveNext())
 		{
-			object current5 = enumerator5.Current;
-			if (!(current5 is ParticleSystem))
-			{
-				current5 = RuntimeServices.Coerce(current5, typeof(ParticleSystem));
-			}
-			ParticleSystem particleSystem = (ParticleSystem)current5;
+			ParticleSystem particleSystem = (ParticleSystem)enumerator5.Current;
 			particleSystem.Play();
-			UnityRuntimeServices.Update(enumerator5, particleSystem);
 		}
 		resumeParticles = null;
 		isPaused = false;
@@ -426,11 +383,11 @@ public class GameControl : MonoBehaviour
 			PlayerPrefs.SetInt("sound", 1);
 		}
 		PlayerPrefs.Save();
-		float num = PlayerPrefs.GetInt("sound");
+		float volume = PlayerPrefs.GetInt("sound");
 		Component[] audioSources = AudioSources;
 		for (int i = 0; i < audioSources.Length; i++)
 		{
-			((AudioSource)audioSources[i]).volume = (float)num;
+			((AudioSource)audioSources[i]).volume = volume;
 		}
 	}
 
@@ -454,7 +411,6 @@ public class GameControl : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("music") == 1 && PlayerPrefs.GetInt("sound") == 1)
 		{
-			int vol = (int)track1.volume;
 			float i = 0f;
 			float step = 1f / (float)Duration;
 			while (i < 1f)
@@ -485,35 +441,29 @@ public class GameControl : MonoBehaviour
 	public virtual bool RecursiveDelete()
 	{
 		toDelete = GetComponentsInChildren(typeof(GUIimg));
-		int i = 0;
-		Component[] array = toDelete;
-		for (int j = array.Length; i < j; i++)
+		for (int i = 0; i < toDelete.Length; i++)
 		{
-			UnityEngine.Object.DestroyImmediate(array[i]);
-			array[i] = null;
+			UnityEngine.Object.DestroyImmediate(toDelete[i]);
+			toDelete[i] = null;
 		}
 		toDelete = GetComponentsInChildren(typeof(GUItxt));
-		int k = 0;
-		Component[] array2 = toDelete;
-		for (int l = array2.Length; k < l; k++)
+		for (int i = 0; i < toDelete.Length; i++)
 		{
-			UnityEngine.Object.DestroyImmediate(array2[k]);
-			array2[k] = null;
+			UnityEngine.Object.DestroyImmediate(toDelete[i]);
+			toDelete[i] = null;
 		}
-		UnityEngine.Object.DestroyImmediate((PlatformJoystickController)GetComponentInChildren(typeof(PlatformJoystickController)));
-		UnityEngine.Object.DestroyImmediate((PlatformMouseController)GetComponentInChildren(typeof(PlatformMouseController)));
-		UnityEngine.Object.DestroyImmediate((CharacterMotor)GetComponentInChildren(typeof(CharacterMotor)));
+		UnityEngine.Object.DestroyImmediate(GetComponentInChildren(typeof(PlatformJoystickController)));
+		UnityEngine.Object.DestroyImmediate(GetComponentInChildren(typeof(PlatformMouseController)));
+		UnityEngine.Object.DestroyImmediate(GetComponentInChildren(typeof(CharacterMotor)));
 		toDelete = GetComponentsInChildren(typeof(Component));
-		int num = 0;
-		Component[] array3 = toDelete;
-		for (int array3Length = array3.Length; num < array3Length; num++)
+		for (int i = 0; i < toDelete.Length; i++)
 		{
-			Type type = array3[num].GetType();
-			if (!RuntimeServices.EqualityOperator(type, typeof(Transform)) && !RuntimeServices.EqualityOperator(type, typeof(Camera)) && !RuntimeServices.EqualityOperator(type, typeof(GUILayer)) && !(((Component)array3[num]).gameObject.name == "Camera"))
+			Type type = toDelete[i].GetType();
+			if (type != typeof(Transform) && type != typeof(Camera) && type != typeof(GUILayer) && toDelete[i].gameObject.name != "Camera")
 			{
-				UnityEngine.Object.DestroyImmediate(array3[num]);
+				UnityEngine.Object.DestroyImmediate(toDelete[i]);
 			}
-			array3[num] = null;
+			toDelete[i] = null;
 		}
 		return true;
 	}
