@@ -73,22 +73,22 @@ public class MainUI : UnityEngine.MonoBehaviour
 		{
 			couponbtn.SetActiveRecursively(false);
 		}
-		title = (UnityEngine.TextMesh)(object)UnityEngine.GameObject.Find("txt").GetComponent(typeof(UnityEngine.TextMesh));
-		txt_connect = (UnityEngine.TextMesh)(object)UnityEngine.GameObject.Find("txt_connect").GetComponent(typeof(UnityEngine.TextMesh));
-		txt_output = (UnityEngine.TextMesh)(object)UnityEngine.GameObject.Find("txt_output").GetComponent(typeof(UnityEngine.TextMesh));
-		txt_ticker = (UnityEngine.TextMesh)(object)UnityEngine.GameObject.Find("txt_ticker").GetComponent(typeof(UnityEngine.TextMesh));
-		txt_rate = (UnityEngine.TextMesh)(object)UnityEngine.GameObject.Find("txt_rate").GetComponent(typeof(UnityEngine.TextMesh));
-		txt_like = (UnityEngine.TextMesh)(object)UnityEngine.GameObject.Find("txt_like").GetComponent(typeof(UnityEngine.TextMesh));
-		txt_share = (UnityEngine.TextMesh)(object)UnityEngine.GameObject.Find("txt_share").GetComponent(typeof(UnityEngine.TextMesh));
-		titleanim = (UnityEngine.Animation)(object)UnityEngine.GameObject.Find("txt").GetComponent(typeof(UnityEngine.Animation));
-		level = (UnityEngine.TextMesh)(object)UnityEngine.GameObject.Find("lvl").GetComponent(typeof(UnityEngine.TextMesh));
-		isocode = (UnityEngine.TextMesh)(object)UnityEngine.GameObject.Find("iso").GetComponent(typeof(UnityEngine.TextMesh));
+		title = (UnityEngine.TextMesh)UnityEngine.GameObject.Find("txt").GetComponent(typeof(UnityEngine.TextMesh));
+		txt_connect = (UnityEngine.TextMesh)UnityEngine.GameObject.Find("txt_connect").GetComponent(typeof(UnityEngine.TextMesh));
+		txt_output = (UnityEngine.TextMesh)UnityEngine.GameObject.Find("txt_output").GetComponent(typeof(UnityEngine.TextMesh));
+		txt_ticker = (UnityEngine.TextMesh)UnityEngine.GameObject.Find("txt_ticker").GetComponent(typeof(UnityEngine.TextMesh));
+		txt_rate = (UnityEngine.TextMesh)UnityEngine.GameObject.Find("txt_rate").GetComponent(typeof(UnityEngine.TextMesh));
+		txt_like = (UnityEngine.TextMesh)UnityEngine.GameObject.Find("txt_like").GetComponent(typeof(UnityEngine.TextMesh));
+		txt_share = (UnityEngine.TextMesh)UnityEngine.GameObject.Find("txt_share").GetComponent(typeof(UnityEngine.TextMesh));
+		titleanim = (UnityEngine.Animation)UnityEngine.GameObject.Find("txt").GetComponent(typeof(UnityEngine.Animation));
+		level = (UnityEngine.TextMesh)UnityEngine.GameObject.Find("lvl").GetComponent(typeof(UnityEngine.TextMesh));
+		isocode = (UnityEngine.TextMesh)UnityEngine.GameObject.Find("iso").GetComponent(typeof(UnityEngine.TextMesh));
 		txt_rate.text = Butler.FormatString(LocaleSet.dir["main_rate"], 20);
 		txt_like.text = Butler.FormatString(LocaleSet.dir["main_like"], 20);
 		txt_share.text = Butler.FormatString(LocaleSet.dir["main_share"], 20);
 		txt_connect.text = Butler.FormatString(LocaleSet.dir["main_connect"], 20);
-		butler = (Butler)(object)UnityEngine.GameObject.FindGameObjectWithTag("Butler").GetComponent(typeof(Butler));
-		gameControl = (GameControl)(object)UnityEngine.GameObject.FindGameObjectWithTag("GameController").GetComponent(typeof(GameControl));
+		butler = (Butler)UnityEngine.GameObject.FindGameObjectWithTag("Butler").GetComponent(typeof(Butler));
+		gameControl = (GameControl)UnityEngine.GameObject.FindGameObjectWithTag("GameController").GetComponent(typeof(GameControl));
 		Buttons = this.GetComponentsInChildren(typeof(UnityEngine.Collider));
 		if (UnityEngine.PlayerPrefs.GetInt("music") == 1)
 		{
@@ -102,8 +102,8 @@ public class MainUI : UnityEngine.MonoBehaviour
 			subbtn.SetActiveRecursively(false);
 		}
 		titles = new UnityScript.Lang.Array();
-		titles.Add((object)"nil");
-		titles.Add((object)"...");
+		titles.Add("nil");
+		titles.Add("...");
 		string stamp = string.Empty;
 		int i = 2;
 		while (i <= current)
@@ -113,7 +113,7 @@ public class MainUI : UnityEngine.MonoBehaviour
 			{
 				stamp = Butler.FormatString(LocaleSet.dir["level" + i + "_title"], 20);
 			}
-			titles.Add((object)stamp);
+			titles.Add(stamp);
 			i++;
 		}
 		isocode.text = UnityEngine.PlayerPrefs.GetString("locale");
@@ -184,7 +184,7 @@ public class MainUI : UnityEngine.MonoBehaviour
 			titleanim.Rewind();
 			titleanim.Play();
 		}
-		title.text = (string)((object)titles[current]);
+		title.text = (string)titles[current];
 		string r;
 		if (UnityEngine.PlayerPrefs.HasKey("level" + current))
 		{
@@ -215,24 +215,22 @@ public class MainUI : UnityEngine.MonoBehaviour
 	public virtual System.Collections.IEnumerator mCheck()
 	{
 		mRun++;
-		mTime = 0.30000001192092896;
+		mTime = 0.3f;
 		while (mDown && mRun == 1)
 		{
 			ray = UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition);
-			if (UnityEngine.Physics.Raycast(ray, out hit, (float)20))
+			if (UnityEngine.Physics.Raycast(ray, out hit, 20f))
 			{
-				int index = 0;
-				UnityEngine.Component[] buttons = Buttons;
-				for (int count = ((System.Array)buttons).Length; index < count; index++)
-					if ((UnityEngine.Object)buttons[index] == (UnityEngine.Object)hit.collider)
+				for (int index = 0; index < Buttons.Length; index++)
+					if (Buttons[index] == hit.collider)
 					{
 						btn_anim = hit.collider.gameObject.animation;
 						StartCoroutine_Auto(Do(hit.collider.gameObject.name));
 					}
 			}
 			yield return new UnityEngine.WaitForSeconds((float)mTime);
-			if (mTime > 0.10000000149011612)
-				mTime -= 0.05999999865889549;
+			if (mTime > 0.1f)
+				mTime -= 0.06f;
 		}
 		mRun--;
 	}
@@ -253,16 +251,12 @@ public class MainUI : UnityEngine.MonoBehaviour
 	}
 	public virtual int Ticker_Sec()
 	{
-		int r;
-		r = default(int);
 		DateTime e = new DateTime(1970, 1, 1);
-		r = (int)DateTime.Now.Subtract(e).TotalSeconds;
-		return r;
+		return (int)DateTime.Now.Subtract(e).TotalSeconds;
 	}
 	public virtual int Ticker_Span()
 	{
 		int r;
-		r = default(int);
 		if (UnityEngine.PlayerPrefs.HasKey("datum"))
 		{
 			r = UnityEngine.PlayerPrefs.GetInt("datum");
@@ -282,29 +276,25 @@ public class MainUI : UnityEngine.MonoBehaviour
 		tick = true;
 		string local = Butler.FormatString(LocaleSet.dir["main_ticker"] + "\n", 20);
 		nowt = Ticker_Sec();
-		int ltr;
-		ltr = default(int);
+		int datum;
 		int span;
-		span = default(int);
 		int min;
-		min = default(int);
 		int sec;
-		sec = default(int);
 		if (UnityEngine.PlayerPrefs.HasKey("datum"))
 		{
-			ltr = UnityEngine.PlayerPrefs.GetInt("datum");
+			datum = UnityEngine.PlayerPrefs.GetInt("datum");
 		}
 		else
 		{
-			ltr = Ticker_Sec();
-			ltr += 1500;
-			UnityEngine.PlayerPrefs.SetInt("datum", ltr);
+			datum = Ticker_Sec();
+			datum += 1500;
+			UnityEngine.PlayerPrefs.SetInt("datum", datum);
 			UnityEngine.PlayerPrefs.Save();
 		}
 		while (tick)
 		{
 			nowt = nowt + 1;
-			span = ltr - nowt;
+			span = datum - nowt;
 			min = (int)UnityEngine.Mathf.Floor((float)(span / 60));
 			sec = span - min * 60;
 			txt_ticker.text = local + min + "m " + sec + "s";
@@ -317,7 +307,7 @@ public class MainUI : UnityEngine.MonoBehaviour
 				GameControl.camScript.Goto(mrk2);
 				tick = false;
 			}
-			yield return new UnityEngine.WaitForSeconds((float)1);
+			yield return new UnityEngine.WaitForSeconds(1);
 		}
 	}
 	public virtual void OnApplicationPause(bool pause)
@@ -336,10 +326,9 @@ public class MainUI : UnityEngine.MonoBehaviour
 		btn_anim.Rewind();
 		btn_anim.Play();
 		GameControl.deejay["Trigger"].Play();
-		string s = action;
-		if (s == "ui_play")
+		if (action == "ui_play")
 		{
-			yield return new UnityEngine.WaitForSeconds((float)0.4000000059604645);
+			yield return new UnityEngine.WaitForSeconds(0.4f);
 			if (coins > 0)
 			{
 				if (UnityEngine.PlayerPrefs.GetInt("max_level") == 1)
@@ -368,14 +357,14 @@ public class MainUI : UnityEngine.MonoBehaviour
 				GameControl.camScript.Goto(mrk4);
 			}
 		}
-		else if (s == "ui_settings")
+		else if (action == "ui_settings")
 		{
-			yield return new UnityEngine.WaitForSeconds((float)0.4000000059604645);
+			yield return new UnityEngine.WaitForSeconds(0.4f);
 			GameControl.camScript.Goto(mrk3);
 		}
-		else if (s == "ui_share")
+		else if (action == "ui_share")
 		{
-			yield return new UnityEngine.WaitForSeconds((float)0.4000000059604645);
+			yield return new UnityEngine.WaitForSeconds(0.4f);
 			if (!UnityEngine.PlayerPrefs.HasKey("rate") && Butler.platform != "desktop")
 			{
 				GameControl.camScript.Goto(mrk6);
@@ -393,9 +382,9 @@ public class MainUI : UnityEngine.MonoBehaviour
 				sharebtn.SetActiveRecursively(false);
 			}
 		}
-		else if (s == "ui_rate1")
+		else if (action == "ui_rate1")
 		{
-			yield return new UnityEngine.WaitForSeconds((float)0.4000000059604645);
+			yield return new UnityEngine.WaitForSeconds(0.4f);
 			coins = coins + 1;
 			tick = false;
 			UnityEngine.PlayerPrefs.SetInt("coins", coins);
@@ -409,7 +398,7 @@ public class MainUI : UnityEngine.MonoBehaviour
 			{
 				UnityEngine.Application.OpenURL("itms-apps://itunes.apple.com/WebObjects/MZStore.woa/wa/viewContentsUserReviews?id=YOUR_APP_STORE_ID&onlyLatestVersion=true&pageNumber=0&sortOrdering=1&type=Purple+Software");
 			}
-			yield return new UnityEngine.WaitForSeconds((float)1);
+			yield return new UnityEngine.WaitForSeconds(1);
 			if (!UnityEngine.PlayerPrefs.HasKey("like"))
 			{
 				GameControl.camScript.Goto(mrk7);
@@ -423,9 +412,9 @@ public class MainUI : UnityEngine.MonoBehaviour
 				GameControl.camScript.Goto(mrk2);
 			}
 		}
-		else if (s == "ui_rate0")
+		else if (action == "ui_rate0")
 		{
-			yield return new UnityEngine.WaitForSeconds((float)0.4000000059604645);
+			yield return new UnityEngine.WaitForSeconds(0.4f);
 			if (!UnityEngine.PlayerPrefs.HasKey("like"))
 			{
 				GameControl.camScript.Goto(mrk7);
@@ -443,16 +432,16 @@ public class MainUI : UnityEngine.MonoBehaviour
 				GameControl.camScript.Goto(mrk4);
 			}
 		}
-		else if (s == "ui_like1")
+		else if (action == "ui_like1")
 		{
-			yield return new UnityEngine.WaitForSeconds((float)0.4000000059604645);
+			yield return new UnityEngine.WaitForSeconds(0.4f);
 			coins = coins + 2;
 			tick = false;
 			UnityEngine.PlayerPrefs.SetInt("coins", coins);
 			UnityEngine.PlayerPrefs.SetInt("like", 1);
 			UnityEngine.PlayerPrefs.Save();
 			UnityEngine.Application.OpenURL("https://www.facebook.com/doggieblues3d");
-			yield return new UnityEngine.WaitForSeconds((float)1);
+			yield return new UnityEngine.WaitForSeconds(1);
 			if (!UnityEngine.PlayerPrefs.HasKey("share"))
 			{
 				GameControl.camScript.Goto(mrk8);
@@ -462,9 +451,9 @@ public class MainUI : UnityEngine.MonoBehaviour
 				GameControl.camScript.Goto(mrk2);
 			}
 		}
-		else if (s == "ui_like0")
+		else if (action == "ui_like0")
 		{
-			yield return new UnityEngine.WaitForSeconds((float)0.4000000059604645);
+			yield return new UnityEngine.WaitForSeconds(0.4f);
 			if (!UnityEngine.PlayerPrefs.HasKey("share"))
 			{
 				GameControl.camScript.Goto(mrk8);
@@ -478,21 +467,21 @@ public class MainUI : UnityEngine.MonoBehaviour
 				GameControl.camScript.Goto(mrk4);
 			}
 		}
-		else if (s == "ui_share1")
+		else if (action == "ui_share1")
 		{
-			yield return new UnityEngine.WaitForSeconds((float)0.4000000059604645);
+			yield return new UnityEngine.WaitForSeconds(0.4f);
 			coins = coins + 3;
 			tick = false;
 			UnityEngine.PlayerPrefs.SetInt("coins", coins);
 			UnityEngine.PlayerPrefs.SetInt("share", 1);
 			UnityEngine.PlayerPrefs.Save();
 			UnityEngine.Application.OpenURL("https://www.facebook.com/sharer/sharer.php?u=http%3A%2F%2Fgame.example");
-			yield return new UnityEngine.WaitForSeconds((float)1);
+			yield return new UnityEngine.WaitForSeconds(1);
 			GameControl.camScript.Goto(mrk2);
 		}
-		else if (s == "ui_share0")
+		else if (action == "ui_share0")
 		{
-			yield return new UnityEngine.WaitForSeconds((float)0.4000000059604645);
+			yield return new UnityEngine.WaitForSeconds(0.4f);
 			if (coins > 0)
 			{
 				GameControl.camScript.Goto(mrk2);
@@ -502,67 +491,67 @@ public class MainUI : UnityEngine.MonoBehaviour
 				GameControl.camScript.Goto(mrk4);
 			}
 		}
-		else if (s == "ui_coupon")
+		else if (action == "ui_coupon")
 		{
-			yield return new UnityEngine.WaitForSeconds((float)0.4000000059604645);
+			yield return new UnityEngine.WaitForSeconds(0.4f);
 			txt_output.text = Butler.FormatString(LocaleSet.dir["main_code_enter"], 20);
 			GameControl.camScript.Goto(mrk10);
-			yield return new UnityEngine.WaitForSeconds((float)1.5);
+			yield return new UnityEngine.WaitForSeconds(1.5f);
 			StartCoroutine_Auto(CheatCode());
 		}
-		else if (s == "ui_credits")
+		else if (action == "ui_credits")
 		{
-			yield return new UnityEngine.WaitForSeconds((float)0.4000000059604645);
+			yield return new UnityEngine.WaitForSeconds(0.4f);
 			butler.StartCoroutine_Auto(butler.LoadScene("level40", false));
 		}
-		else if (s == "ui_back")
+		else if (action == "ui_back")
 		{
-			yield return new UnityEngine.WaitForSeconds((float)0.4000000059604645);
+			yield return new UnityEngine.WaitForSeconds(0.4f);
 			GameControl.camScript.Goto(mrk1);
 		}
-		else if (s == "ui_add")
+		else if (action == "ui_add")
 		{
 			LevelUpdate(1);
 		}
-		else if (s == "ui_sub")
+		else if (action == "ui_sub")
 		{
 			LevelUpdate(-1);
 		}
-		else if (s == "ui_select")
+		else if (action == "ui_select")
 		{
-			yield return new UnityEngine.WaitForSeconds((float)0.4000000059604645);
+			yield return new UnityEngine.WaitForSeconds(0.4f);
 			butler.StartCoroutine_Auto(butler.LoadScene("level" + current, true));
 		}
-		else if (s == "ui_control")
+		else if (action == "ui_control")
 		{
-			yield return new UnityEngine.WaitForSeconds((float)0.4000000059604645);
+			yield return new UnityEngine.WaitForSeconds(0.4f);
 			butler.StartCoroutine_Auto(butler.LoadScene("level" + current, true));
 		}
-		else if (s == "ui_locale")
+		else if (action == "ui_locale")
 		{
-			yield return new UnityEngine.WaitForSeconds((float)0.4000000059604645);
+			yield return new UnityEngine.WaitForSeconds(0.4f);
 			butler.StartCoroutine_Auto(butler.LoadScene("language", false));
 		}
-		else if (s == "ui_music")
+		else if (action == "ui_music")
 		{
 			disabled.active = !disabled.active;
 			gameControl.SetMusic();
 		}
-		else if (s == "ui_iap1")
+		else if (action == "ui_iap1")
 		{
-			yield return new UnityEngine.WaitForSeconds((float)0.4000000059604645);
+			yield return new UnityEngine.WaitForSeconds(0.4f);
 			product = "net.valrevik.doggieblues3d.hearts10";
 			AppPurchase(10);
 		}
-		else if (s == "ui_iap2")
+		else if (action == "ui_iap2")
 		{
-			yield return new UnityEngine.WaitForSeconds((float)0.4000000059604645);
+			yield return new UnityEngine.WaitForSeconds(0.4f);
 			product = "net.valrevik.doggieblues3d.hearts30";
 			AppPurchase(30);
 		}
-		else if (s == "ui_iap3")
+		else if (action == "ui_iap3")
 		{
-			yield return new UnityEngine.WaitForSeconds((float)0.4000000059604645);
+			yield return new UnityEngine.WaitForSeconds(0.4f);
 			product = "net.valrevik.doggieblues3d.hearts50";
 			AppPurchase(50);
 		}
@@ -597,7 +586,7 @@ public class MainUI : UnityEngine.MonoBehaviour
 				else
 				{
 					string response = download.text;
-					if (response == ("response=1"))
+					if (response == "response=1")
 					{
 						txt_output.text = Butler.FormatString(LocaleSet.dir["main_code_success"], 20);
 						UnityEngine.PlayerPrefs.SetInt("free", 1);
@@ -610,11 +599,11 @@ public class MainUI : UnityEngine.MonoBehaviour
 						tick = false;
 						couponbtn.SetActiveRecursively(false);
 					}
-					else if (response == ("response=2"))
+					else if (response == "response=2")
 					{
 						txt_output.text = Butler.FormatString(LocaleSet.dir["main_code_fail"], 20);
 					}
-					else if (response == ("response=3"))
+					else if (response == "response=3")
 					{
 						txt_output.text = Butler.FormatString(LocaleSet.dir["main_code_error"], 20);
 					}
@@ -641,7 +630,7 @@ public class MainUI : UnityEngine.MonoBehaviour
 		coins = coins + ammount;
 		UnityEngine.PlayerPrefs.SetInt("coins", coins);
 		UnityEngine.PlayerPrefs.Save();
-		yield return new UnityEngine.WaitForSeconds((float)1);
+		yield return new UnityEngine.WaitForSeconds(1);
 		GameControl.camScript.Goto(mrk2);
 	}
 	public virtual void AppPurchaseSupport(bool p)
@@ -652,7 +641,7 @@ public class MainUI : UnityEngine.MonoBehaviour
 			skustr = "net.valrevik.doggieblues3d.hearts10,net.valrevik.doggieblues3d.hearts30,net.valrevik.doggieblues3d.hearts50";
 			skuarr = skustr.Split(new char[]
 			{
-				","[0]
+				','
 			});
 			GoogleIAB.queryInventory(skuarr);
 		}
