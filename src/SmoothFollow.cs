@@ -3,9 +3,6 @@ using UnityEngine;
 using System.Collections;
 
 using UnityScript.Lang;
-using Boo.Lang;
-using Boo.Lang.Runtime;
-using System.Runtime.CompilerServices;
 
 [Serializable]
 public class SmoothFollow : MonoBehaviour
@@ -37,32 +34,19 @@ public class SmoothFollow : MonoBehaviour
 	public virtual void Start()
 	{
 		gameControl = (GameControl)GameObject.FindGameObjectWithTag( "GameController" ).GetComponent( typeof ( GameControl ) );
-		triggered = new UnityScript.Lang.Array();
-		triggered = (UnityScript.Lang.Array)(System.Array)GameObject.FindGameObjectsWithTag( "Triggered" );
+		triggered = GameObject.FindGameObjectsWithTag( "Triggered" );
 		myTransform = transform;
 		cam = this.camera;
 		lens = Butler.lens;
-		float z = target.position.z;
 		Vector3 vector = myTransform.position;
-		double num;
-		Vector3 vector2;
-		double num2;
-		Vector3 vector3;
-		float z2 = ( vector.z = z );
-		Vector3 pixelInset;
-		myTransform.position = pixelInset = vector;
-		num = target.position.x + (double)distance * lens;
-		vector2 = myTransform.position;
-		float x;
-		vector2.x = x = (float)num;
-		Vector3 pixelInset2;
-		myTransform.position = pixelInset2 = vector2;
-		num2 = target.position.y + (double)height * lens;
-		vector3 = myTransform.position;
-		float y;
-		vector3.y = y = (float)num2;
-		Vector3 pixelInset3;
-		myTransform.position = pixelInset3 = vector3;
+		vector.z = target.position.z;
+		myTransform.position = vector;
+		Vector3 vector2 = myTransform.position;
+		vector2.x = (float)( target.position.x + distance * lens );
+		myTransform.position = vector2;
+		Vector3 vector3 = myTransform.position;
+		vector3.y = (float)( target.position.y + height * lens );
+		myTransform.position = vector3;
 	}
 	public virtual void Update()
 	{
@@ -72,7 +56,7 @@ public class SmoothFollow : MonoBehaviour
 		}
 		if ( !GameControl.isPaused )
 		{
-			if ( (UnityEngine.Object)GameControl.playerMotor )
+			if ( GameControl.playerMotor )
 			{
 				if ( GameControl.stickDown && !isPaning )
 				{
@@ -96,22 +80,16 @@ public class SmoothFollow : MonoBehaviour
 			this.camera.fieldOfView = Mathf.Lerp( this.camera.fieldOfView, view, calcDamping );
 			float z = Mathf.Lerp( myTransform.position.z, target.position.z, calcDamping );
 			Vector3 vector = myTransform.position;
-			float z2;
-			vector.z = z2 = z;
-			Vector3 pixelInset;
-			myTransform.position = pixelInset = vector;
-			float num = Mathf.Lerp( myTransform.position.x, (float)(target.position.x + (double)distance * lens), calcDamping );
+			vector.z = z;
+			myTransform.position = vector;
+			float x = Mathf.Lerp( myTransform.position.x, (float)( target.position.x + distance * lens ), calcDamping );
 			Vector3 vector2 = myTransform.position;
-			float x;
-			vector2.x = x = num;
-			Vector3 pixelInset2;
-			myTransform.position = pixelInset2 = vector2;
-			float num2 = Mathf.Lerp( myTransform.position.y, (float)(target.position.y + (double)height * lens), calcDamping );
+			vector2.x = x;
+			myTransform.position = vector2;
+			float y = Mathf.Lerp( myTransform.position.y, (float)( target.position.y + height * lens ), calcDamping );
 			Vector3 vector3 = myTransform.position;
-			float y;
-			vector3.y = y = num2;
-			Vector3 pixelInset3;
-			myTransform.position = pixelInset3 = vector3;
+			vector3.y = y;
+			myTransform.position = vector3;
 			rotation = Quaternion.LookRotation( target.position - myTransform.position );
 			myTransform.rotation = Quaternion.Slerp( myTransform.rotation, rotation, 2f * Time.deltaTime );
 		}
@@ -175,17 +153,10 @@ public class SmoothFollow : MonoBehaviour
 		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator( triggered );
 		while ( enumerator.MoveNext() )
 		{
-			object obj = enumerator.Current;
-			GameObject gameObject;
-			if ( !( obj is GameObject ) )
+			GameObject triggeredObject = (GameObject)enumerator.Current;
+			if ( triggeredObject != trg.gameObject )
 			{
-				obj = RuntimeServices.Coerce( obj, typeof ( GameObject ) );
-			}
-			gameObject = (GameObject)obj;
-			if ( gameObject != trg.gameObject )
-			{
-				gameObject.gameObject.SendMessage( "Disable", SendMessageOptions.DontRequireReceiver );
-				UnityRuntimeServices.Update( enumerator, gameObject );
+				triggeredObject.SendMessage( "Disable", SendMessageOptions.DontRequireReceiver );
 			}
 		}
 		if ( !TestBounds( trg ) )
