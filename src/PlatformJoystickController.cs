@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 
-using System.Runtime.CompilerServices;
-
 [RequireComponent( typeof( CharacterMotor ) )]
 [AddComponentMenu( "Character/Platform Input Controller" )]
 [Serializable]
@@ -38,30 +36,18 @@ public class PlatformJoystickController : MonoBehaviour
 		middle = Screen.width * 0.5f;
 		if ( Screen.height <= 320 )
 		{
-			float num = circle.pixelInset.width * 0.5f;
 			Rect rect = circle.pixelInset;
-			float width;
-			rect.width = width = num;
-			Rect pixelInset;
-			circle.pixelInset = pixelInset = rect;
-			float num2 = circle.pixelInset.height * 0.5f;
+			rect.width = circle.pixelInset.width * 0.5f;
+			circle.pixelInset = rect;
 			Rect rect2 = circle.pixelInset;
-			float height;
-			rect2.height = height = num2;
-			Rect pixelInset2;
-			circle.pixelInset = pixelInset2 = rect2;
-			float num3 = knob.pixelInset.width * 0.5f;
+			rect2.height = circle.pixelInset.height * 0.5f;
+			circle.pixelInset = rect2;
 			Rect rect3 = knob.pixelInset;
-			float width2;
-			rect3.width = width2 = num3;
-			Rect pixelInset3;
-			knob.pixelInset = pixelInset3 = rect3;
-			float num4 = knob.pixelInset.height * 0.5f;
+			rect3.width = knob.pixelInset.width * 0.5f;
+			knob.pixelInset = rect3;
 			Rect rect4 = knob.pixelInset;
-			float height2;
-			rect4.height = height2 = num4;
-			Rect pixelInset4;
-			knob.pixelInset = pixelInset4 = rect4;
+			rect4.height = knob.pixelInset.height * 0.5f;
+			knob.pixelInset = rect4;
 		}
 		gameControl = (GameControl)GameObject.FindGameObjectWithTag( "GameController" ).GetComponent( typeof ( GameControl ) );
 		stickRadius = circle.pixelInset.width * 0.5f;
@@ -94,30 +80,18 @@ public class PlatformJoystickController : MonoBehaviour
 					circle.enabled = true;
 					knob.enabled = true;
 					jump.enabled = true;
-					float num = stickCenter.x - stickRadius;
 					Rect rect = circle.pixelInset;
-					float x;
-					rect.x = x = num;
-					Rect pixelInset;
-					circle.pixelInset = pixelInset = rect;
-					float num2 = stickCenter.y - stickRadius;
+					rect.x = stickCenter.x - stickRadius;
+					circle.pixelInset = rect;
 					Rect rect2 = circle.pixelInset;
-					float y;
-					rect2.y = y = num2;
-					Rect pixelInset2;
-					circle.pixelInset = pixelInset2 = rect2;
-					float num3 = stickCenter.x - knobRadius;
+					rect2.y = stickCenter.y - stickRadius;
+					circle.pixelInset = rect2;
 					Rect rect3 = knob.pixelInset;
-					float x2;
-					rect3.x = x2 = num3;
-					Rect pixelInset3;
-					knob.pixelInset = pixelInset3 = rect3;
-					float num4 = stickCenter.y - knobRadius;
+					rect3.x = stickCenter.x - knobRadius;
+					knob.pixelInset = rect3;
 					Rect rect4 = knob.pixelInset;
-					float y2;
-					rect4.y = y2 = num4;
-					Rect pixelInset4;
-					knob.pixelInset = pixelInset4 = rect4;
+					rect4.y = stickCenter.y - knobRadius;
+					knob.pixelInset = rect4;
 				}
 				else if ( GameControl.stickDown && touch.fingerId == stickTouchId )
 				{
@@ -134,33 +108,21 @@ public class PlatformJoystickController : MonoBehaviour
 					{
 						touchPosition = touchPosition.normalized * ( stickRadius - knobRadius );
 					}
-					float num5 = touchPosition.x + stickCenter.x - knobRadius;
 					Rect rect5 = knob.pixelInset;
-					float x3;
-					rect5.x = x3 = num5;
-					Rect pixelInset5;
-					knob.pixelInset = pixelInset5 = rect5;
-					float num6 = touchPosition.y + stickCenter.y - knobRadius;
+					rect5.x = touchPosition.x + stickCenter.x - knobRadius;
+					knob.pixelInset = rect5;
 					Rect rect6 = knob.pixelInset;
-					float y3;
-					rect6.y = y3 = num6;
-					Rect pixelInset6;
-					knob.pixelInset = pixelInset6 = rect6;
+					rect6.y = touchPosition.y + stickCenter.y - knobRadius;
+					knob.pixelInset = rect6;
 				}
 				else if ( GameControl.stickDown && !( touchPosition.x <= middle ) )
 				{
-					float num7 = touchPosition.x - knobRadius;
 					Rect rect7 = jump.pixelInset;
-					float x4;
-					rect7.x = x4 = num7;
-					Rect pixelInset7;
-					jump.pixelInset = pixelInset7 = rect7;
-					float num8 = touchPosition.y - knobRadius;
+					rect7.x = touchPosition.x - knobRadius;
+					jump.pixelInset = rect7;
 					Rect rect8 = jump.pixelInset;
-					float y4;
-					rect8.y = y4 = num8;
-					Rect pixelInset8;
-					jump.pixelInset = pixelInset8 = rect8;
+					rect8.y = touchPosition.y - knobRadius;
+					jump.pixelInset = rect8;
 				}
 				i++;
 			}

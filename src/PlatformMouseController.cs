@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 
-using System.Runtime.CompilerServices;
-
 [Serializable]
 public class PlatformMouseController : MonoBehaviour
 {
