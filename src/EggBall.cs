@@ -44,7 +44,7 @@ public class EggBall : MonoBehaviour
 		Collider other = collision.collider;
 		other.gameObject.SendMessage("OnHurt", SendMessageOptions.DontRequireReceiver);
 		GameControl.deejay["Splat"].Play();
-		((EffectScript)GameControl.effect["Splatter"]).StartCoroutine(((EffectScript)GameControl.effect["Splatter"]).init(myTransform.position));
+		GameControl.effect["Splatter"].StartCoroutine(GameControl.effect["Splatter"].init(myTransform.position));
 		myCollider.enabled = false;
 		myRenderer.enabled = false;
 		myBody.Sleep();

@@ -11,7 +11,7 @@ public class FlashScript : MonoBehaviour
 	public virtual void Awake()
 	{
 		myTransform = transform;
-		myAnimation = ((Animation)myTransform.Find("group").animation);
+		myAnimation = myTransform.Find("group").animation;
 	}
 
 	public virtual void init(Vector3 p)

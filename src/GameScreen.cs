@@ -43,8 +43,7 @@ public class GameScreen : MonoBehaviour
 
 	public virtual void ToggleHUD(string mode)
 	{
-		string hudMode = mode;
-		if (hudMode == "hide")
+		if (mode == "hide")
 		{
 			heartTexture.enabled = false;
 			heartText.enabled = false;
@@ -57,7 +56,7 @@ public class GameScreen : MonoBehaviour
 		}
 		else
 		{
-			if (hudMode == "show")
+			if (mode == "show")
 			{
 				if (GameControl.loadedLevel >= 10)
 				{
@@ -85,7 +84,7 @@ public class GameScreen : MonoBehaviour
 		heartText = transform.Find("HeartCount").transform.guiText;
 		sheepTexture = transform.Find("Sheep").transform.guiTexture;
 		sheepText = transform.Find("SheepCount").transform.guiText;
-		pauseBtn = ((GameObject)transform.Find("Pause").gameObject);
+		pauseBtn = transform.Find("Pause").gameObject;
 		starTexture = transform.Find("Star").transform.guiTexture;
 		starText = transform.Find("StarCount").transform.guiText;
 		fartTexture.enabled = false;
@@ -113,7 +112,7 @@ public class GameScreen : MonoBehaviour
 		if (sheep_down == Sheep.Length)
 		{
 			pauseBtn.active = false;
-			((GameObject)GameControl.player).SetActiveRecursively(false);
+			GameControl.player.SetActiveRecursively(false);
 			yield return new WaitForSeconds(1.4f);
 			gameControl.GameWin();
 		}

@@ -59,27 +59,26 @@ public class languageScreen : MonoBehaviour
 	public virtual IEnumerator Do(string action)
 	{
 		selectable = false;
-		btn_anim = ((Animation)transform.Find(action).animation);
+		btn_anim = transform.Find(action).animation;
 		btn_anim.Play();
 		yield return new WaitForSeconds(0.4f);
-		string selected = action;
-		if (selected == "DAbtn")
+		if (action == "DAbtn")
 			LocaleSet.toDA();
 		else
 		{
-			if (selected == "DEbtn")
+			if (action == "DEbtn")
 				LocaleSet.toDE();
 			else
 			{
-				if (selected == "ENbtn")
+				if (action == "ENbtn")
 					LocaleSet.toEN();
 				else
 				{
-					if (selected == "ESbtn")
+					if (action == "ESbtn")
 						LocaleSet.toES();
 					else
 					{
-						if (selected == "FRbtn")
+						if (action == "FRbtn")
 							LocaleSet.toFR();
 					}
 				}

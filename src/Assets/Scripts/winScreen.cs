@@ -28,26 +28,26 @@ public class winScreen : UnityEngine.MonoBehaviour
     public UnityEngine.AudioClip win3;
     public UnityEngine.AudioClip fail;
     public UnityEngine.AudioClip coin;
-    public virtual System.Collections.IEnumerator Start() { soundon = false; levelnum = UnityEngine.Application.loadedLevel - 1; if (UnityEngine.PlayerPrefs.GetInt("sound") == 1) soundon = true; if (UnityEngine.PlayerPrefs.HasKey(("level") + ((levelnum - 1).ToString()))) oldscore = UnityEngine.PlayerPrefs.GetString(("level") + ((levelnum - 1).ToString())); id = 0; homebtn = ((UnityEngine.GUITexture)this.transform.Find("homebtn").transform.guiTexture); homeico = ((UnityEngine.GUITexture)this.transform.Find("homeico").transform.guiTexture); replaybtn = ((UnityEngine.GUITexture)this.transform.Find("replaybtn").transform.guiTexture); replayico = ((UnityEngine.GUITexture)this.transform.Find("replayico").transform.guiTexture); playbtn = ((UnityEngine.GUITexture)this.transform.Find("playbtn").transform.guiTexture); playico = ((UnityEngine.GUITexture)this.transform.Find("playico").transform.guiTexture); coinico = ((UnityEngine.GUITexture)this.transform.Find("coinico").transform.guiTexture); heartspos = ((UnityEngine.GameObject)this.transform.Find("heartspos").gameObject); heartsneg = ((UnityEngine.GameObject)this.transform.Find("heartsneg").gameObject); starspos = ((UnityEngine.GameObject)this.transform.Find("starspos").gameObject); starsneg = ((UnityEngine.GameObject)this.transform.Find("starsneg").gameObject); sheeppos = ((UnityEngine.GameObject)this.transform.Find("sheeppos").gameObject); this.homebtn.gameObject.active = false; this.homeico.gameObject.active = false; this.replaybtn.gameObject.active = false; this.replayico.gameObject.active = false; this.playbtn.gameObject.active = false; this.playico.gameObject.active = false; this.coinico.gameObject.active = false; this.heartspos.active = false; this.heartsneg.active = false; this.starspos.active = false; this.starsneg.active = false; this.sheeppos.active = false; gameControl = ((GameControl)UnityEngine.GameObject.FindGameObjectWithTag("GameController").GetComponent<GameControl>()); source = ((UnityEngine.AudioSource)this.audio); yield return new UnityEngine.WaitForSeconds(0.5f); StartCoroutine(init()); }
+    public virtual System.Collections.IEnumerator Start() { soundon = false; levelnum = UnityEngine.Application.loadedLevel - 1; if (UnityEngine.PlayerPrefs.GetInt("sound") == 1) soundon = true; if (UnityEngine.PlayerPrefs.HasKey("level" + (levelnum - 1))) oldscore = UnityEngine.PlayerPrefs.GetString("level" + (levelnum - 1)); id = 0; homebtn = this.transform.Find("homebtn").transform.guiTexture; homeico = this.transform.Find("homeico").transform.guiTexture; replaybtn = this.transform.Find("replaybtn").transform.guiTexture; replayico = this.transform.Find("replayico").transform.guiTexture; playbtn = this.transform.Find("playbtn").transform.guiTexture; playico = this.transform.Find("playico").transform.guiTexture; coinico = this.transform.Find("coinico").transform.guiTexture; heartspos = this.transform.Find("heartspos").gameObject; heartsneg = this.transform.Find("heartsneg").gameObject; starspos = this.transform.Find("starspos").gameObject; starsneg = this.transform.Find("starsneg").gameObject; sheeppos = this.transform.Find("sheeppos").gameObject; this.homebtn.gameObject.active = false; this.homeico.gameObject.active = false; this.replaybtn.gameObject.active = false; this.replayico.gameObject.active = false; this.playbtn.gameObject.active = false; this.playico.gameObject.active = false; this.coinico.gameObject.active = false; this.heartspos.active = false; this.heartsneg.active = false; this.starspos.active = false; this.starsneg.active = false; this.sheeppos.active = false; gameControl = UnityEngine.GameObject.FindGameObjectWithTag("GameController").GetComponent<GameControl>(); source = this.audio; yield return new UnityEngine.WaitForSeconds(0.5f); StartCoroutine(init()); }
     public virtual System.Collections.IEnumerator init()
     {
         gameControl.StartCoroutine(gameControl.FadeDownMusic());
         if (UnityEngine.PlayerPrefs.GetInt("max_level") < levelnum) UnityEngine.PlayerPrefs.SetInt("max_level", levelnum);
-        System.String score = "A";
+        string score = "A";
         this.sheeppos.active = true;
         this.sheeppos.animation.Play();
         if (soundon) source.PlayOneShot(win1);
         yield return new UnityEngine.WaitForSeconds(0.12f);
-        if (GameScreen.heart_down >= GameScreen.heart_start) { if (soundon) source.PlayOneShot(win2); this.heartspos.active = true; this.heartspos.animation.Play(); score = ((System.String)score) + (((System.String)"B")); } else { if (soundon) source.PlayOneShot(fail); this.heartsneg.active = true; this.heartsneg.animation.Play(); }
+        if (GameScreen.heart_down >= GameScreen.heart_start) { if (soundon) source.PlayOneShot(win2); this.heartspos.active = true; this.heartspos.animation.Play(); score = score + "B"; } else { if (soundon) source.PlayOneShot(fail); this.heartsneg.active = true; this.heartsneg.animation.Play(); }
         yield return new UnityEngine.WaitForSeconds(0.12f);
-        if (GameScreen.star_down == GameScreen.star_max) { if (soundon) source.PlayOneShot(win3); this.starspos.active = true; this.starspos.animation.Play(); score = ((System.String)score) + (((System.String)"C")); } else { if (soundon) source.PlayOneShot(fail); this.starsneg.active = true; this.starsneg.animation.Play(); }
+        if (GameScreen.star_down == GameScreen.star_max) { if (soundon) source.PlayOneShot(win3); this.starspos.active = true; this.starspos.animation.Play(); score = score + "C"; } else { if (soundon) source.PlayOneShot(fail); this.starsneg.active = true; this.starsneg.animation.Play(); }
         if (oldscore != "ABC" && score == "ABC")
         {
             yield return new UnityEngine.WaitForSeconds(0.6f);
             if (soundon) source.PlayOneShot(coin);
             this.coinico.gameObject.active = true;
             this.coinico.gameObject.animation.Play();
-            GameScreen.heart_down = ((System.Int32)(((System.Int32)GameScreen.heart_down) + ((int)(1))));
+            GameScreen.heart_down = GameScreen.heart_down + 1;
         }
         this.homebtn.gameObject.active = true;
         this.homeico.gameObject.active = true;
@@ -59,7 +59,7 @@ public class winScreen : UnityEngine.MonoBehaviour
         this.replaybtn.gameObject.animation.Play();
         this.playbtn.gameObject.animation.Play();
         UnityEngine.PlayerPrefs.SetInt("coins", GameScreen.heart_down);
-        if (oldscore == null || score.Length >= oldscore.Length) UnityEngine.PlayerPrefs.SetString(("level") + ((levelnum - 1).ToString()), score);
+        if (oldscore == null || score.Length >= oldscore.Length) UnityEngine.PlayerPrefs.SetString("level" + (levelnum - 1), score);
         UnityEngine.PlayerPrefs.Save();
         selectable = true;
     }
@@ -67,28 +67,27 @@ public class winScreen : UnityEngine.MonoBehaviour
     public virtual System.Collections.IEnumerator Do(string action)
     {
         selectable = false;
-        btn_anim = ((UnityEngine.Animation)this.transform.Find(action).animation);
+        btn_anim = this.transform.Find(action).animation;
         btn_anim.Play();
         GameControl.deejay["Trigger"].Play();
         yield return new UnityEngine.WaitForSeconds(0.4f);
         {
-            string _switch2 = action;
             while (true)
             {
-                if (_switch2 == "homebtn")
+                if (action == "homebtn")
                 {
                     Butler.goTick = false;
                     GameControl.butler.StartCoroutine(GameControl.butler.LoadScene("main", false));
                     break;
                 }
-                if (_switch2 == "replaybtn")
+                if (action == "replaybtn")
                 {
                     GameControl.butler.StartCoroutine(GameControl.butler.Replay());
                     break;
                 }
-                if (_switch2 == "playbtn")
+                if (action == "playbtn")
                 {
-                    GameControl.butler.StartCoroutine(GameControl.butler.LoadScene(("level") + (levelnum), true));
+                    GameControl.butler.StartCoroutine(GameControl.butler.LoadScene("level" + levelnum, true));
                     break;
                 }
                 break;

@@ -19,12 +19,12 @@ public class tutScreen : MonoBehaviour
     {
 
         id = 0;
-        acceptbtn = ((Component)((this.transform.Find("acceptbtn")).transform)).guiTexture as GUITexture;
+        acceptbtn = this.transform.Find("acceptbtn").transform.guiTexture;
 
         gameControl = (GameControl)GameObject.FindGameObjectWithTag("GameController").GetComponent(typeof(GameControl));
-        screenScript = (Screens)((Component)this.transform).GetComponent(typeof(Screens));
+        screenScript = (Screens)this.transform.GetComponent(typeof(Screens));
 
-        txt = ((Component)((this.transform.Find("txt")).transform)).guiText as GUIText;
+        txt = this.transform.Find("txt").transform.guiText;
 
         if (GameControl.tutorial.IndexOf("jump") > 0)
             GameControl.tutorial = "tut_stickjump";
@@ -38,7 +38,7 @@ public class tutScreen : MonoBehaviour
     public virtual void Update()
     {
 
-        if (selectable && (Input.GetMouseButtonUp(0)) && (acceptbtn.HitTest(Input.mousePosition) == true))
+        if (selectable && Input.GetMouseButtonUp(0) && acceptbtn.HitTest(Input.mousePosition))
             StartCoroutine_Auto(Do("acceptbtn"));
     }
 
@@ -46,7 +46,7 @@ public class tutScreen : MonoBehaviour
     {
 
         selectable = false;
-        btn_anim = ((Component)((this.transform.Find(action)).transform)).animation;
+        btn_anim = this.transform.Find(action).transform.animation;
         btn_anim.Play();
 
         GameControl.deejay["Trigger"].Play();

@@ -88,7 +88,7 @@ GameControl.playerMotor.canControl=true;
 }
 else {
 if (obj.name!="d_Cloud") {
-float next_y = obj.transform.position.y+-100;
+float next_y = obj.transform.position.y-100;
 Vector3 v = obj.transform.position;
 v.y = next_y;
 obj.transform.position = v;
