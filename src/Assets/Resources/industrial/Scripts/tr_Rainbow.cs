@@ -8,7 +8,7 @@ public class tr_Rainbow : MonoBehaviour {
 	public bool canDisable = true;
 	
 	bool initEnabled;
-	object initRotation;
+	Quaternion initRotation;
 	Transform myTransform;
 	GameControl gameControl;
 	
@@ -47,7 +47,7 @@ public class tr_Rainbow : MonoBehaviour {
 	}
 	
 	public virtual void Reset (bool trigger) {
-		myTransform.rotation = (Quaternion)initRotation;
+		myTransform.rotation = initRotation;
 		if(trigger) isEnabled = initEnabled;
 		StopAllCoroutines();
 		if (isEnabled) 
