@@ -1,6 +1,5 @@
-// Stand-in for Unity's script runtime: UnityScript's Array and runtime services, and Boo's runtime services,
-// which the decompiled UnityScript files call.
-using System;
+// Stand-in for Unity's script runtime: UnityScript's Array and runtime services, which the decompiled UnityScript
+// files call.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -31,16 +30,6 @@ namespace UnityScript.Lang
 	public static class UnityRuntimeServices
 	{
 		public static IEnumerator GetEnumerator(object value) { return value is IEnumerable e ? e.GetEnumerator() : Enumerable.Empty<object>().GetEnumerator(); }
-		public static void Update(IEnumerator enumerator, object value) { }
 	}
 }
 
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static string op_Addition(string a, string b) { return a + b; }
-		public static object Coerce(object value, Type toType) { return value; }
-		public static bool EqualityOperator(object a, object b) { return Equals(a, b); }
-	}
-}
